@@ -80,7 +80,7 @@ namespace NsipsFileLoader
         {
             string EXEPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
 
-            return EXEPath.Remove(EXEPath.LastIndexOf("\\"));
+            return System.IO.Path.GetDirectoryName(EXEPath);
         }
     }
 }

@@ -57,7 +57,7 @@ namespace NsipsFileLoader
         public static string GetDllFilePath()
         {
             string fullFilePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            return fullFilePath.Remove(fullFilePath.LastIndexOf("\\"));
+            return System.IO.Path.GetDirectoryName(fullFilePath);
         }
     }
 
@@ -413,7 +413,7 @@ namespace NsipsFileLoader
             }
             catch
             {
-                evntArgs = new LoaderEventArgs(null, null, 0, 0, (int)LoaderEventArgs.ReasonID.OptionFailed);
+                evntArgs = new LoaderEventArgs(null, null, 0, 0, (int)LoaderEventArgs.ReasonID.IlegalSessionParam);
                 FResult.Details.Add(evntArgs);
                 logger.Write(evntArgs);
                 return FResult;
@@ -497,7 +497,7 @@ namespace NsipsFileLoader
                 }
                 catch
                 {
-                    evntArgs = new LoaderEventArgs(null, null, 0, 0, (int)LoaderEventArgs.ReasonID.RemoteDirectoryCreateFailed);
+                    evntArgs = new LoaderEventArgs(null, null, 0, 0, (int)LoaderEventArgs.ReasonID.CreateRemoteDirFailed);
                     FResult.Details.Add(evntArgs);
                     logger.Write(evntArgs);
                     return FResult;
@@ -506,7 +506,7 @@ namespace NsipsFileLoader
                 for (int i = 0; i < file_list.Length; i++)
                 {
                     TargetFile cNsips = file_list[i];
-                    evntArgs = new LoaderEventArgs(cNsips.Info.Name, cNsips.Info.DirectoryName, i, file_list.Length, (int)LoaderEventArgs.ReasonID.Transfering);
+                    evntArgs = new LoaderEventArgs(cNsips.Info.Name, cNsips.Info.DirectoryName, i, file_list.Length, (int)LoaderEventArgs.ReasonID.TransferStart);
                     if (sender == null)
                     {
                         CallNortifyFilePutStart(evntArgs);
@@ -606,7 +606,7 @@ namespace NsipsFileLoader
                 }
                 catch
                 {
-                    evntArgs = new LoaderEventArgs(null, null, file_list.Length, file_list.Length, (int)LoaderEventArgs.ReasonID.LocalDirectoryCleanupFailed);
+                    evntArgs = new LoaderEventArgs(null, null, file_list.Length, file_list.Length, (int)LoaderEventArgs.ReasonID.DeleteDirFailed);
                     FResult.Details.Add(evntArgs);
                     logger.Write(evntArgs);
                 }
@@ -660,7 +660,7 @@ namespace NsipsFileLoader
                 }
                 catch (Exception exception)
                 {
-                    LoaderEventArgs evntArgs = new LoaderEventArgs(null, null, 0, 0, (int)LoaderEventArgs.ReasonID.UnexpectedError);
+                    LoaderEventArgs evntArgs = new LoaderEventArgs(null, null, 0, 0, (int)LoaderEventArgs.ReasonID.Unknown);
                     evntArgs.Message = exception.Message;
                     FResult.Details.Add(evntArgs);
                 }

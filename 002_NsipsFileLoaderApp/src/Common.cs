@@ -3,14 +3,6 @@ using System.Windows.Forms;
 namespace NsipsFileLoaderApp
 {
     /// <summary>
-    /// Chooses whether a load run is automatic or manual.
-    /// </summary>
-    internal enum ExecuteMode
-    {
-        Auto,
-        Manual
-    }
-    /// <summary>
     /// Outcome of one file transfer; only Success means the load completed.
     /// </summary>
     internal enum TransferStatus

@@ -183,7 +183,7 @@ namespace NsipsFileLoaderApp
             }
 
             string result;
-            if (e.Reason == NsipsFileLoader.LoaderResult.Success)
+            if (e.Reason == (int)NsipsFileLoader.LoaderEventArgs.ReasonID.Success)
             {
                 result = "○";
             }
