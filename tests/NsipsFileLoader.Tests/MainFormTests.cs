@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using NsipsFileLoaderApp;
 using Xunit;
@@ -21,6 +20,17 @@ namespace NsipsFileLoader.Tests
             during?.Invoke(form);
             PumpUntil(() => Field<Button>(form, "buttonUploadExec").Enabled);
             return form;
+        }
+
+        /// <summary>The manual folder of fresh settings, with that many NSIPS files.</summary>
+        private static string ManualFolderWith(int files)
+        {
+            string folder = Configure().NsipsFilePath;
+            for (int i = 0; i < files; i++)
+            {
+                NsipsFile(folder, NsipsName('A', i));
+            }
+            return folder;
         }
 
         /// <summary>Each row of the list: its file, then its result and message where it has them.</summary>
@@ -98,11 +108,7 @@ namespace NsipsFileLoader.Tests
         [Fact]
         public void CancelStopsAtTheNextFileAndLeavesItAndTheRestInTheFolder()
         {
-            string folder = Configure().NsipsFilePath;
-            for (int i = 0; i < 40; i++)
-            {
-                NsipsFile(folder, NsipsName('A', i));
-            }
+            string folder = ManualFolderWith(40);
 
             OnUiThread(() =>
             {
@@ -129,11 +135,7 @@ namespace NsipsFileLoader.Tests
         [Fact]
         public void TheWindowDoesNotCloseDuringATransfer()
         {
-            string folder = Configure().NsipsFilePath;
-            for (int i = 0; i < 10; i++)
-            {
-                NsipsFile(folder, NsipsName('A', i));
-            }
+            string folder = ManualFolderWith(10);
 
             OnUiThread(() =>
             {
