@@ -12,7 +12,7 @@ password=nsips-scp-pass
 
 stop() {
   for pid in "$dir/socks.pid" "$dir/sshd.pid"; do
-    [ -f "$pid" ] && kill "$(cat "$pid")" 2>/dev/null; rm -f "$pid"
+    [ -f "$pid" ] && { kill "$(cat "$pid")" 2>/dev/null || true; }; rm -f "$pid"
   done
 }
 
