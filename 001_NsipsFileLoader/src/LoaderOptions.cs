@@ -92,7 +92,7 @@ namespace NsipsFileLoader
         #region [認証設定]
         /// <summary>
         /// The NSIPS_LOADER section holds the SFTP connection settings. Passwords in it are stored
-        /// as Base64 of AES-encrypted text, never as plain text.
+        /// as Base64 of text protected for this machine (DPAPI), never as plain text.
         /// </summary>
         private const string Section_NsipsLoader = "NSIPS_LOADER";                      // セクション: NSIPSFILE_LOADER設定
         private const string Key_NsipsLoaderConfigEnabled = "NSIPS_LOADER_CONFIG_ENABLED";  // 項目: NSIPS_LOADER_CONFIG有効化フラグ
@@ -625,20 +625,19 @@ namespace NsipsFileLoader
         }
         private String GetPassword()
         {
-            // 暗号化値を取得できなかったのでデフォルト値をハードコードした
-            String base64default = LoaderTools.ToBase64StringWithAesEncrypt(@"PASSWORD_PLACEHOLDER", @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
+            // A missing key decrypts to an empty password: there is no built-in one.
+            String base64default = LoaderTools.ToBase64StringWithAesEncrypt(string.Empty, @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
             StringBuilder temp = new StringBuilder(1024);
-            // The stored value must be Base64 of text encrypted with the key and IV below.
-            // Hand-entering a plain password here will not round-trip.
+            // The stored value must be Base64 of text protected as in SetPassword, or of text
+            // encrypted with the key and IV below by an earlier version. Hand-entering a plain
+            // password here will not round-trip.
             GetPrivateProfileString(Section_NsipsLoader, Key_LoginPassword, base64default, temp, (uint)temp.Capacity, FIniFileName);
-            // The key and IV must match those in SetPassword. Changing either makes existing INI
-            // passwords unreadable.
-            return LoaderTools.FromBase64StringWithAesDecrypt(temp.ToString(), @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
+            return LoaderTools.FromBase64StringWithUnprotect(temp.ToString(), @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
         }
         void SetPassword(string value_string)
         {
-            // Encrypts with the same key and IV that GetPassword decrypts with.
-            String base64encrypt = LoaderTools.ToBase64StringWithAesEncrypt(value_string, @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
+            // Protects for this machine, which GetPassword unprotects.
+            String base64encrypt = LoaderTools.ToBase64StringWithProtect(value_string);
             WritePrivateProfileString(Section_NsipsLoader, Key_LoginPassword, base64encrypt, FIniFileName);
         }
         private String GetHostName()
@@ -777,12 +776,12 @@ namespace NsipsFileLoader
             String base64default = LoaderTools.ToBase64StringWithAesEncrypt(string.Empty, @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
             StringBuilder temp = new StringBuilder(1024);
             GetPrivateProfileString(Section_NsipsTunnel, Key_TunnelPassword, base64default, temp, (uint)temp.Capacity, FIniFileName);
-            return LoaderTools.FromBase64StringWithAesDecrypt(temp.ToString(), @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
+            return LoaderTools.FromBase64StringWithUnprotect(temp.ToString(), @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
         }
         void SetTunnelPassword(string value_string)
         {
-            // Uses the same key and IV as GetTunnelPassword, so the stored value reads back.
-            string base64encrypt = LoaderTools.ToBase64StringWithAesEncrypt(value_string, @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
+            // Protects for this machine, so GetTunnelPassword reads the stored value back.
+            string base64encrypt = LoaderTools.ToBase64StringWithProtect(value_string);
             WritePrivateProfileString(Section_NsipsTunnel, Key_TunnelPassword, base64encrypt, FIniFileName);
         }
         private String GetTunnelHostKey()
@@ -906,13 +905,13 @@ namespace NsipsFileLoader
             String base64default = LoaderTools.ToBase64StringWithAesEncrypt(string.Empty, @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
             StringBuilder temp = new StringBuilder(1024);
             GetPrivateProfileString(Section_NsipsProxy, Key_ProxyPassword, base64default, temp, (uint)temp.Capacity, FIniFileName);
-            String decreptedPassword = LoaderTools.FromBase64StringWithAesDecrypt(temp.ToString(), @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
+            String decreptedPassword = LoaderTools.FromBase64StringWithUnprotect(temp.ToString(), @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
             return decreptedPassword;
         }
         void SetProxyPassword(string value_string)
         {
-            // Uses the same key and IV as GetProxyPassword.
-            String base64encrypt = LoaderTools.ToBase64StringWithAesEncrypt(value_string, @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
+            // Protects for this machine, as SetPassword does.
+            String base64encrypt = LoaderTools.ToBase64StringWithProtect(value_string);
             WritePrivateProfileString(Section_NsipsProxy, Key_ProxyPassword, base64encrypt, FIniFileName);
         }
         #endregion

@@ -54,6 +54,26 @@ namespace NsipsFileLoader
             }
         }
 
+        public static string ToBase64StringWithProtect(string src_str)
+        {
+            byte[] clear_byte_array = Encoding.Unicode.GetBytes(src_str);
+            return Convert.ToBase64String(ProtectedData.Protect(clear_byte_array, null, DataProtectionScope.LocalMachine));
+        }
+
+        public static string FromBase64StringWithUnprotect(string dst_str, string str_key, string str_iv)
+        {
+            try
+            {
+                byte[] dec_byte_array = ProtectedData.Unprotect(Convert.FromBase64String(dst_str), null, DataProtectionScope.LocalMachine);
+                return Encoding.Unicode.GetString(dec_byte_array);
+            }
+            catch
+            {
+                // A value saved before with the key and IV still reads.
+                return FromBase64StringWithAesDecrypt(dst_str, str_key, str_iv);
+            }
+        }
+
         public static string GetDllFilePath()
         {
             string fullFilePath = System.Reflection.Assembly.GetExecutingAssembly().Location;

@@ -43,12 +43,29 @@ namespace NsipsFileLoader.Tests
             Assert.Contains("NSIPS_FILE=/srv/nsips/manual\r\n", ini);
             Assert.Contains("TUNNEL_ENABLED=True\r\n", ini);
             Assert.DoesNotContain("new-secret", ini);
+            string stored = ini.Split(new[] { "\r\n" }, System.StringSplitOptions.None).Single(line => line.StartsWith("LOGIN_PASSWORD=")).Substring(15);
+            Assert.Equal("", LoaderTools.FromBase64StringWithAesDecrypt(stored, "AES_KEY_PLACEHLD", "AES_IV_PLACEHOLD"));
             LoaderOptions saved = Reload();
             Assert.Equal("/srv/nsips/manual", saved.NsipsFilePath);
             Assert.Equal("new-secret", saved.Password);
             Assert.True(saved.TunnelEnabled);
             Assert.Equal(2, saved.ProxyMethod);
             Assert.Equal(options.HostName, saved.HostName);
+        }
+
+        [Fact]
+        public void ThePasswordsShowNoneBuiltInAndOneSavedWithTheFixedKeyOfBefore()
+        {
+            Configure();
+            File.WriteAllText(IniFile, "[NSIPS_TUNNEL]\r\nTUNNEL_PASSWORD=" +
+                              LoaderTools.ToBase64StringWithAesEncrypt("old-secret", "AES_KEY_PLACEHLD", "AES_IV_PLACEHOLD") + "\r\n");
+            Reload();
+
+            Settings(dialog =>
+            {
+                Assert.Equal("", Field<TextBox>(dialog, "textBoxScpPassword").Text);
+                Assert.Equal("old-secret", Field<TextBox>(dialog, "textBoxTunnelPassword").Text);
+            }, "buttonCancel");
         }
 
         [Fact]
