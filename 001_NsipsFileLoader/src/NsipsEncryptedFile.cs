@@ -211,10 +211,11 @@ namespace NsipsFileLoader
             FileStream fs = null;
             try
             {
-                fs = new FileStream(file_name, FileMode.Create, FileAccess.Write, FileShare.None);
-
-                fs.Write(FFileBody.ToArray(), 0, FFileBody.Count);
-                fs.Close();
+                using (fs = new FileStream(file_name, FileMode.Create, FileAccess.Write, FileShare.None))
+                {
+                    fs.Write(FFileBody.ToArray(), 0, FFileBody.Count);
+                    fs.Close();
+                }
             }
             catch
             {

@@ -119,10 +119,11 @@ namespace NsipsFileLoader
             }
             try
             {
-                StreamWriter LogWriter = new StreamWriter(FLogFileName, true, System.Text.Encoding.GetEncoding("Shift-JIS"));
-                LogWriter.Write(string.Format("{0},{1}", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"),log_str));
-                LogWriter.Close();
-                LogWriter.Dispose();
+                using (StreamWriter LogWriter = new StreamWriter(FLogFileName, true, System.Text.Encoding.GetEncoding("Shift-JIS")))
+                {
+                    LogWriter.Write(string.Format("{0},{1}", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"),log_str));
+                    LogWriter.Close();
+                }
             }
             catch
             {
@@ -614,7 +615,7 @@ namespace NsipsFileLoader
                     }
                     else
                     {
-                        ((System.ComponentModel.BackgroundWorker)sender).ReportProgress(i / file_list.Length * 100,
+                        ((System.ComponentModel.BackgroundWorker)sender).ReportProgress((i + 1) * 100 / file_list.Length,
                                                                                         new BackgroundWorkerUserState(LoaderEventStatusID.FilePutFinish, evntArgs));
                     }
                     FResult.Details.Add(evntArgs);
