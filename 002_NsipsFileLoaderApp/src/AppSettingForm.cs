@@ -227,14 +227,14 @@ namespace NsipsFileLoaderApp
             NsipsFileLoader.LoaderOptions.GetInstance().ProxyPassword = textBoxProxyPassword.Text;
             try
             {
-                // With no selection, SelectedItem is null and ToString throws, so the catch stores
-                // the identifier of FProxyTypeList[3] (HTTP, 3) instead.
+                // With no selection, SelectedItem is null and ToString throws, so the catch keeps
+                // the stored method, one that the combo doesn't offer.
                 NsipsFileLoader.LoaderOptions.GetInstance().ProxyMethod = GetProxyType(
                     comboBoxProxyMethod.SelectedItem.ToString(), FProxyTypeList).Identifier;
             }
             catch
             {
-                NsipsFileLoader.LoaderOptions.GetInstance().ProxyMethod = FProxyTypeList[3].Identifier;
+                NsipsFileLoader.LoaderOptions.GetInstance().ProxyMethod = NsipsFileLoader.LoaderOptions.GetInstance().ProxyMethod;
             }            
         }
 

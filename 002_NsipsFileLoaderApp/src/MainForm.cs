@@ -98,7 +98,7 @@ namespace NsipsFileLoaderApp
 
             if (app.ShowDialog() == DialogResult.OK)
             {
-                this.labelNsipsFilePath.Text = NsipsFileLoader.LoaderOptions.GetInstance().NsipsFilePath;
+                this.labelNsipsFilePath.Text = this.GetNsipsFilePath(ExecuteMode);
             }
             app.Dispose();
         }
@@ -176,7 +176,7 @@ namespace NsipsFileLoaderApp
         {
             ListViewItem item = null;
 
-            item = this.listViewUploadFileList.FindItemWithText(e.FileName);
+            item = this.listViewUploadFileList.Items[e.FileName];
             if (item == null)
             {
                 return;
