@@ -263,6 +263,12 @@ namespace NsipsFileLoaderApp
             if (file_list == null)
             {
                 this.labelResult.Text = Messages.NoNsipsFiles;
+
+                // 自動転送モードはFormを終了
+                if (this.ExecuteMode == ExecuteMode.Auto)
+                {
+                    this.Close();
+                }
                 return 0;
             }
 

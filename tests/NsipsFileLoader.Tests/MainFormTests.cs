@@ -152,13 +152,9 @@ namespace NsipsFileLoader.Tests
             Assert.Equal(10, Arrived().Count);
         }
 
-        [Fact]
-        public void AutoTransfersTheAutomaticFolderAndCloses()
+        /// <summary>Starts the program with /auto and waits for it to close by itself.</summary>
+        private static void Auto()
         {
-            LoaderOptions options = Configure();
-            string file = NsipsFile(options.NsipsFilePathAuto, NsipsName('D', 5));
-            NsipsFile(options.NsipsFilePath, NsipsName('A', 6));
-
             using (Process app = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(BinDir, "NsipsFileLoaderApp.exe") + "\" /auto")
             {
                 UseShellExecute = false
@@ -168,6 +164,18 @@ namespace NsipsFileLoader.Tests
                 if (!closed) app.Kill();
                 Assert.True(closed);
             }
+        }
+
+        [Fact]
+        public void AutoTransfersTheAutomaticFolderAndCloses()
+        {
+            LoaderOptions options = Configure();
+            NsipsFile(options.NsipsFilePath, NsipsName('A', 6));
+            Auto();
+            Assert.Empty(Arrived());
+
+            string file = NsipsFile(options.NsipsFilePathAuto, NsipsName('D', 5));
+            Auto();
 
             Assert.EndsWith(NsipsName('D', 5).Replace(".txt", ".bin"), Arrived().Keys.Single());
             Assert.False(File.Exists(file));
