@@ -133,9 +133,10 @@ namespace NsipsFileLoader.Tests
             BlockingCollection<Action> work = new BlockingCollection<Action>();
             Thread thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 foreach (Action action in work.GetConsumingEnumerable())
                 {
+                    // Application.Run leaves a plain context behind, which would post to the thread pool.
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     action();
                 }
             });
