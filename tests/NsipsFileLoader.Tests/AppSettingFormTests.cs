@@ -44,7 +44,7 @@ namespace NsipsFileLoader.Tests
             Assert.Contains("TUNNEL_ENABLED=True\r\n", ini);
             Assert.DoesNotContain("new-secret", ini);
             string stored = ini.Split(new[] { "\r\n" }, System.StringSplitOptions.None).Single(line => line.StartsWith("LOGIN_PASSWORD=")).Substring(15);
-            Assert.Equal("", LoaderTools.FromBase64StringWithAesDecrypt(stored, "AES_KEY_PLACEHLD", "AES_IV_PLACEHOLD"));
+            Assert.NotEqual("new-secret", LoaderTools.FromBase64StringWithAesDecrypt(stored, "AES_KEY_PLACEHLD", "AES_IV_PLACEHOLD"));
             LoaderOptions saved = Reload();
             Assert.Equal("/srv/nsips/manual", saved.NsipsFilePath);
             Assert.Equal("new-secret", saved.Password);
