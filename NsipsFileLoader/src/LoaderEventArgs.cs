@@ -159,7 +159,7 @@ namespace NsipsFileLoader
         {
             // Reasons in this list count as ordinary per-file results. Every other reason is
             // treated as a system error.
-            LoaderEventArgs.ReasonID[] defValue = 
+            LoaderEventArgs.ReasonID[] perFileReasons = 
             {
                 LoaderEventArgs.ReasonID.Success,
                 LoaderEventArgs.ReasonID.EncryptFailed,
@@ -174,7 +174,7 @@ namespace NsipsFileLoader
             // The cast accepts any int. A Reason outside the enum, such as 99, is not found in the
             // list and is reported as a system error, and so are SessionOpenFailed, TransferStart
             // and Unknown.
-            if (Array.IndexOf(defValue, (LoaderEventArgs.ReasonID)this.Reason) < 0)
+            if (Array.IndexOf(perFileReasons, (LoaderEventArgs.ReasonID)this.Reason) < 0)
             {
                 return true;
              }

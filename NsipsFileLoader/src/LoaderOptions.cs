@@ -523,7 +523,7 @@ namespace NsipsFileLoader
             FTunnelPassword = this.GetTunnelPassword();
             FTunnelHostKey = this.GetTunnelHostKey();
             FTunnelPrivateKey = this.GetTunnelPrivateKey();
-            FTunnelNumSessionOpenRetry = this.GetFTunnelNumSessionOpenRetry();
+            FTunnelNumSessionOpenRetry = this.GetTunnelNumSessionOpenRetry();
             FNsipsProxyConfigEnabled = this.GetNsipsProxyConfigEnabled();
             FProxyEnabled = this.GetProxyEnabled();
             FProxyMethod = this.GetProxyMethod();
@@ -805,7 +805,7 @@ namespace NsipsFileLoader
         {
             WritePrivateProfileString(Section_NsipsTunnel, Key_TunnelPrivateKey, value_string, FIniFileName);
         }
-        private int GetFTunnelNumSessionOpenRetry()
+        private int GetTunnelNumSessionOpenRetry()
         {
             StringBuilder temp = new StringBuilder(1024);
             // Falls back to 15 when the value is not a valid integer. No lower bound is applied,

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Security.Cryptography;
 using System.Text.RegularExpressions;
 using System.Net.NetworkInformation;
-using TIf = NsipsFileLoader.TransferInformationFile;
 
 namespace NsipsFileLoader
 {
@@ -372,11 +371,11 @@ namespace NsipsFileLoader
             string tunnelPrivateKey = "";
             LoaderEventArgs.ReasonID reason = LoaderEventArgs.ReasonID.Success;
             LoaderEventArgs evntArgs = null;
-            Process sshPork = null;
+            Process pageantProcess = null;
             DateTime now = DateTime.Now;
-            string currentEvNo = now.ToString("yyyyMMddHHmmss");
+            string currentTimeStamp = now.ToString("yyyyMMddHHmmss");
             LoaderLog logger =
-                new LoaderLog(string.Format("{0}\\{1}{2}{3}", LoaderOptions.GetInstance().LogFile, currentEvNo, "_Loader_dll", ".log"),
+                new LoaderLog(string.Format("{0}\\{1}{2}{3}", LoaderOptions.GetInstance().LogFile, currentTimeStamp, "_Loader_dll", ".log"),
                               LoaderOptions.GetInstance().LogEnabled);
 
             FResult.Details.Clear();
@@ -447,7 +446,7 @@ namespace NsipsFileLoader
             localBaseDirectory = string.Format("{0}\\Sony Corporation\\TEMP", localBaseDirectory);
             try
             {
-                Directory.CreateDirectory(string.Format("{0}\\{1}\\{2}", localBaseDirectory, remoteDirectory, currentEvNo));
+                Directory.CreateDirectory(string.Format("{0}\\{1}\\{2}", localBaseDirectory, remoteDirectory, currentTimeStamp));
             }
             catch
             {
@@ -460,7 +459,7 @@ namespace NsipsFileLoader
             WinSCP.Session session = new WinSCP.Session();
             try
             {
-                NsipsEncryptedFile sefWrite = new NsipsEncryptedFile();
+                NsipsEncryptedFile encryptedFile = new NsipsEncryptedFile();
                 session.SessionLogPath = null;
                 if (LoaderOptions.GetInstance().LogEnabled == true)
                 {
@@ -468,15 +467,15 @@ namespace NsipsFileLoader
                     {
                         Directory.CreateDirectory(LoaderOptions.GetInstance().LogFile);
                     }
-                    session.SessionLogPath = string.Format("{0}\\{1}{2}{3}", LoaderOptions.GetInstance().LogFile, currentEvNo, "_scp_session", ".log");
+                    session.SessionLogPath = string.Format("{0}\\{1}{2}{3}", LoaderOptions.GetInstance().LogFile, currentTimeStamp, "_scp_session", ".log");
                 }
                 if ((0 < tunnelPrivateKey.Length) && (LoaderOptions.GetInstance().TunnelEnabled == true))
                 {
-                    sshPork = new System.Diagnostics.Process();
-                    sshPork.StartInfo.FileName = string.Format("{0}\\{1}", LoaderTools.GetDllFilePath(), "pageant.exe");
-                    sshPork.StartInfo.Arguments = tunnelPrivateKey;
-                    sshPork.StartInfo.CreateNoWindow = true;
-                    sshPork.Start();
+                    pageantProcess = new System.Diagnostics.Process();
+                    pageantProcess.StartInfo.FileName = string.Format("{0}\\{1}", LoaderTools.GetDllFilePath(), "pageant.exe");
+                    pageantProcess.StartInfo.Arguments = tunnelPrivateKey;
+                    pageantProcess.StartInfo.CreateNoWindow = true;
+                    pageantProcess.Start();
                 }
                 int retrytimes = 0;
                 do
@@ -500,10 +499,10 @@ namespace NsipsFileLoader
                 } while ((0<tunnelPrivateKey.Length) &&
                          (LoaderOptions.GetInstance().TunnelEnabled == true) &&
                          (retrytimes < LoaderOptions.GetInstance().TunnelNumSessionOpenRetry));
-                if (null != sshPork)
+                if (null != pageantProcess)
                 {
-                    sshPork.Kill();
-                    sshPork.Close();
+                    pageantProcess.Kill();
+                    pageantProcess.Close();
                 }
                 if (reason != LoaderEventArgs.ReasonID.Success)
                 {
@@ -554,18 +553,18 @@ namespace NsipsFileLoader
                     reason = ConvertToReason(cNsips);
                     if (reason == LoaderEventArgs.ReasonID.Success)
                     {
-                        sefWrite.Flush();
+                        encryptedFile.Flush();
 
                         string remoteFile = cNsips.Info.Name;
-                        remoteFile = string.Format("{0}/{1}/{2}/{3}{4}", remoteDirectoryPath, remoteDirectory, currentEvNo, remoteFile.Remove(remoteFile.LastIndexOf(".")), ".bin");
+                        remoteFile = string.Format("{0}/{1}/{2}/{3}{4}", remoteDirectoryPath, remoteDirectory, currentTimeStamp, remoteFile.Remove(remoteFile.LastIndexOf(".")), ".bin");
                         string localFile = cNsips.Info.Name;
-                        localFile = string.Format("{0}\\{1}\\{2}\\{3}{4}", localBaseDirectory, remoteDirectory, currentEvNo, localFile.Remove(localFile.LastIndexOf(".")), ".bin"); ;
+                        localFile = string.Format("{0}\\{1}\\{2}\\{3}{4}", localBaseDirectory, remoteDirectory, currentTimeStamp, localFile.Remove(localFile.LastIndexOf(".")), ".bin"); ;
 
-                        if (0 > sefWrite.Create(cNsips.Info))
+                        if (0 > encryptedFile.Create(cNsips.Info))
                         {
                             reason = LoaderEventArgs.ReasonID.EncryptFailed;
                         }
-                        else if (0 > sefWrite.Save(localFile))
+                        else if (0 > encryptedFile.Save(localFile))
                         {
                             reason = LoaderEventArgs.ReasonID.FileAccessFailed;
                         }
@@ -596,7 +595,7 @@ namespace NsipsFileLoader
                     {
                         try
                         {
-                            string movefile = string.Format("{0}\\{1}\\", cNsips.Info.DirectoryName, currentEvNo);
+                            string movefile = string.Format("{0}\\{1}\\", cNsips.Info.DirectoryName, currentTimeStamp);
                             if (!Directory.Exists(movefile))
                             {
                                 Directory.CreateDirectory(movefile);
@@ -645,7 +644,7 @@ namespace NsipsFileLoader
         public void UpdateNsipsFiles(string baseDirectory)
         {
             this.FNsipsDirectory = baseDirectory;
-            TIf f = new TIf(this.FNsipsDirectory);
+            TransferInformationFile f = new TransferInformationFile(this.FNsipsDirectory);
             f.DeleteFile();
             FNsipsFiles = CreateNsipsFileList(this.FNsipsDirectory);
         }
@@ -672,9 +671,9 @@ namespace NsipsFileLoader
         private void backGroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             FIsUploading = true;
-            using (TIf TransferinfoFile = new TIf(this.FNsipsDirectory))
+            using (TransferInformationFile transferInformationFile = new TransferInformationFile(this.FNsipsDirectory))
             {
-                TransferinfoFile.OpenFile();
+                transferInformationFile.OpenFile();
                 try
                 {
                     FResult = PutNsipsFiles(sender, FNsipsFiles);
@@ -685,8 +684,8 @@ namespace NsipsFileLoader
                     evntArgs.Message = exception.Message;
                     FResult.Details.Add(evntArgs);
                 }
-                TransferinfoFile.CloseFile();
-                TransferinfoFile.DeleteFile();
+                transferInformationFile.CloseFile();
+                transferInformationFile.DeleteFile();
             }
             FIsUploading = false;
         }
@@ -831,7 +830,7 @@ namespace NsipsFileLoader
                     this.IsTarget = false;
                 }
             }
-            private string FindStringInHeader(string filename, int x, Regex r)
+            private string FindStringInHeader(string filename, int column, Regex r)
             {
                 string result = string.Empty;
                 try
@@ -855,7 +854,7 @@ namespace NsipsFileLoader
                         string[] csv = header.Split(new char[] { ',' });
                         if ((csv != null) && (csv.Length >= MAX_HEADER_COLUMN))
                         {
-                            result = csv[x].Trim();
+                            result = csv[column].Trim();
                             if (r != null)
                             {
                                 Match ma = r.Match(result);
