@@ -253,9 +253,9 @@ namespace NsipsFileLoader
         {
             Byte[] iv = new Byte[16];
             Byte[] key = new Byte[16];
-            Array.Copy(nsips_aes_key, 0, key, 0, key.Length);
-            Array.Copy(nsips_aes_key, 16, iv, 0, iv.Length);
-            return (this.AesEncrypt(src, key, iv));
+            Array.Copy(nsips_aes_key, 0, iv, 0, iv.Length);
+            Array.Copy(nsips_aes_key, 16, key, 0, key.Length);
+            return (this.AesEncrypt(src, iv, key));
         }
 
         /// <summary>
@@ -268,9 +268,9 @@ namespace NsipsFileLoader
         {
             Byte[] iv = new Byte[16];
             Byte[] key = new Byte[16];
-            Array.Copy(nsips_aes_key, 0, key, 0, key.Length);
-            Array.Copy(nsips_aes_key, 16, iv, 0, iv.Length);
-            return (this.AesDecrypt(src, key, iv));
+            Array.Copy(nsips_aes_key, 0, iv, 0, iv.Length);
+            Array.Copy(nsips_aes_key, 16, key, 0, key.Length);
+            return (this.AesDecrypt(src, iv, key));
         }
 
         /// <summary>
