@@ -849,8 +849,7 @@ namespace NsipsFileLoader
             GetPrivateProfileString(Section_NsipsProxy, Key_ProxyMethod, @"3", temp, (uint)temp.Capacity, FIniFileName);
             try
             {
-                int r = int.Parse(temp.ToString());
-                return r;
+                return int.Parse(temp.ToString());
             }
             catch
             {
@@ -905,8 +904,7 @@ namespace NsipsFileLoader
             String base64default = LoaderTools.ToBase64StringWithAesEncrypt(string.Empty, @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
             StringBuilder temp = new StringBuilder(1024);
             GetPrivateProfileString(Section_NsipsProxy, Key_ProxyPassword, base64default, temp, (uint)temp.Capacity, FIniFileName);
-            String decreptedPassword = LoaderTools.FromBase64StringWithUnprotect(temp.ToString(), @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
-            return decreptedPassword;
+            return LoaderTools.FromBase64StringWithUnprotect(temp.ToString(), @"AES_KEY_PLACEHLD", @"AES_IV_PLACEHOLD");
         }
         void SetProxyPassword(string value_string)
         {

@@ -90,15 +90,14 @@ namespace NsipsFileLoader
         /// <returns>byt配列</returns>
         private Byte[] GetByteArray(UInt16 value)
         {
-            var WK = new Byte[2];
-            WK = BitConverter.GetBytes(value);
+            Byte[] bytes = BitConverter.GetBytes(value);
 
             if (BitConverter.IsLittleEndian)
             {
-                Array.Reverse(WK);
+                Array.Reverse(bytes);
             }
 
-            return WK;
+            return bytes;
         }
 
         /// <summary>
@@ -108,15 +107,14 @@ namespace NsipsFileLoader
         /// <returns>byt配列</returns>
         private Byte[] GetByteArray(UInt32 value)
         {
-            var WK = new Byte[4];
-            WK = BitConverter.GetBytes(value);
+            Byte[] bytes = BitConverter.GetBytes(value);
 
             if (BitConverter.IsLittleEndian)
             {
-                Array.Reverse(WK);
+                Array.Reverse(bytes);
             }
 
-            return WK;
+            return bytes;
         }
         
         /// <summary>
@@ -148,7 +146,6 @@ namespace NsipsFileLoader
                     long FileSize = base_file.Length;
                     BufFileSrc = new byte[FileSize];
                     fs.Read(BufFileSrc, 0, (int)FileSize);
-                    fs.Close();
                 }
 
                 // 128bitランダムバイト
@@ -207,14 +204,11 @@ namespace NsipsFileLoader
         /// <returns></returns>
         public int Save(string file_name)
         {
-            int RC = 0;
-            FileStream fs = null;
             try
             {
-                using (fs = new FileStream(file_name, FileMode.Create, FileAccess.Write, FileShare.None))
+                using (FileStream fs = new FileStream(file_name, FileMode.Create, FileAccess.Write, FileShare.None))
                 {
                     fs.Write(FFileBody.ToArray(), 0, FFileBody.Count);
-                    fs.Close();
                 }
             }
             catch
@@ -222,7 +216,7 @@ namespace NsipsFileLoader
                 return -1;
             }
 
-            return RC;
+            return 0;
         }
 
         /// <summary>

@@ -121,7 +121,6 @@ namespace NsipsFileLoader
                 using (StreamWriter LogWriter = new StreamWriter(FLogFileName, true, System.Text.Encoding.GetEncoding("Shift-JIS")))
                 {
                     LogWriter.Write(string.Format("{0},{1}", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"),log_str));
-                    LogWriter.Close();
                 }
             }
             catch
@@ -187,7 +186,7 @@ namespace NsipsFileLoader
             }
             catch
             {
-                this.FStream = (FileStream)null;
+                this.FStream = null;
             }
             return false;
         }
@@ -197,7 +196,7 @@ namespace NsipsFileLoader
             try
             {
                 this.FStream.Close();
-                this.FStream = (FileStream)null;
+                this.FStream = null;
             }
             catch
             {
@@ -345,7 +344,7 @@ namespace NsipsFileLoader
                         target.IsTarget = false;
                         break;
                 }
-                result.Add((TargetFile)target);
+                result.Add(target);
             }
             return result.ToArray();
         }
@@ -439,9 +438,8 @@ namespace NsipsFileLoader
                 return FResult;
             }
 
-            string remoteBaseDirectory = LoaderOptions.GetInstance().HostDirectoryBase;
             string remoteDirectory = CreateRemoteDirectory();
-            string remoteDirectoryPath = string.Format("{0}", remoteBaseDirectory);
+            string remoteDirectoryPath = LoaderOptions.GetInstance().HostDirectoryBase;
             string localBaseDirectory = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             localBaseDirectory = string.Format("{0}\\Sony Corporation\\TEMP", localBaseDirectory);
             try
@@ -558,7 +556,7 @@ namespace NsipsFileLoader
                         string remoteFile = cNsips.Info.Name;
                         remoteFile = string.Format("{0}/{1}/{2}/{3}{4}", remoteDirectoryPath, remoteDirectory, currentTimeStamp, remoteFile.Remove(remoteFile.LastIndexOf(".")), ".bin");
                         string localFile = cNsips.Info.Name;
-                        localFile = string.Format("{0}\\{1}\\{2}\\{3}{4}", localBaseDirectory, remoteDirectory, currentTimeStamp, localFile.Remove(localFile.LastIndexOf(".")), ".bin"); ;
+                        localFile = string.Format("{0}\\{1}\\{2}\\{3}{4}", localBaseDirectory, remoteDirectory, currentTimeStamp, localFile.Remove(localFile.LastIndexOf(".")), ".bin");
 
                         if (0 > encryptedFile.Create(cNsips.Info))
                         {
@@ -614,7 +612,7 @@ namespace NsipsFileLoader
                     }
                     else
                     {
-                        ((System.ComponentModel.BackgroundWorker)sender).ReportProgress((i + 1) * 100 / file_list.Length,
+                        ((BackgroundWorker)sender).ReportProgress((i + 1) * 100 / file_list.Length,
                                                                                         new BackgroundWorkerUserState(LoaderEventStatusID.FilePutFinish, evntArgs));
                     }
                     FResult.Details.Add(evntArgs);
