@@ -495,7 +495,7 @@ namespace NsipsFileLoader
         {
             // The INI path must be set before any of the reads below. If the file does not exist,
             // every read returns its hard-coded default.
-            FIniFileName = this.GetIniFilePath() + @"\" + "NsipsFileLoader.ini";
+            FIniFileName = this.GetIniFilePath() + @"\" + Constants.IniFile;
 
             #region iniファイルから設定値を読み込む
 
@@ -606,7 +606,7 @@ namespace NsipsFileLoader
             StringBuilder temp = new StringBuilder(1024);
             // The default is a bare file name, so it is resolved relative to the process's current
             // directory.
-            GetPrivateProfileString(Section_NsipsLoader, Key_RsaPublicKey, "nsips_file_id_rsa.pub.xml", temp, (uint)temp.Capacity, FIniFileName);
+            GetPrivateProfileString(Section_NsipsLoader, Key_RsaPublicKey, Constants.DEFAULT_PUBLIC_KEY, temp, (uint)temp.Capacity, FIniFileName);
             return temp.ToString();
         }
         void SetRsaPublicKeyFile(string value_string)
@@ -645,7 +645,7 @@ namespace NsipsFileLoader
             StringBuilder temp = new StringBuilder(1024);
             // Used only when the key is missing. An empty value in the INI is returned as an empty
             // host name.
-            GetPrivateProfileString(Section_NsipsLoader, Key_ScpHostName, "203.0.113.10", temp, (uint)temp.Capacity, FIniFileName);
+            GetPrivateProfileString(Section_NsipsLoader, Key_ScpHostName, Constants.DEFAULT_HOSTNAME, temp, (uint)temp.Capacity, FIniFileName);
             return temp.ToString();
         }
         void SetHostName(string value_string)
@@ -655,7 +655,7 @@ namespace NsipsFileLoader
         private int GetPortNumber()
         {
             StringBuilder temp = new StringBuilder(1024);
-            GetPrivateProfileString(Section_NsipsLoader, Key_ScpPortNumber, "22", temp, (uint)temp.Capacity, FIniFileName);
+            GetPrivateProfileString(Section_NsipsLoader, Key_ScpPortNumber, Constants.DEFAULT_PORT_NUMBER.ToString(), temp, (uint)temp.Capacity, FIniFileName);
             // A non-numeric or empty value, or one outside the int range, falls back to 22 instead
             // of throwing.
             try
@@ -664,7 +664,7 @@ namespace NsipsFileLoader
             }
             catch
             {
-                return 22;
+                return Constants.DEFAULT_PORT_NUMBER;
             }
         }
         void SetPortNumber(int value_int)
@@ -675,7 +675,7 @@ namespace NsipsFileLoader
         {
             StringBuilder temp = new StringBuilder(1024);
             // This is a remote path, so forward slashes are used.
-            GetPrivateProfileString(Section_NsipsLoader, Key_ScpHostDirectoryBase, @"/data/nsips", temp, (uint)temp.Capacity, FIniFileName);
+            GetPrivateProfileString(Section_NsipsLoader, Key_ScpHostDirectoryBase, Constants.DEFAULT_REMOTE_DIRECTORY_BASE, temp, (uint)temp.Capacity, FIniFileName);
             return temp.ToString();
         }
         void SetHostDirectoryBase(string value_string)
@@ -685,7 +685,7 @@ namespace NsipsFileLoader
         private int GetSessionTimeout()
         {
             StringBuilder temp = new StringBuilder(1024);
-            GetPrivateProfileString(Section_NsipsLoader, Key_ScpTimeout, "15", temp, (uint)temp.Capacity, FIniFileName);
+            GetPrivateProfileString(Section_NsipsLoader, Key_ScpTimeout, Constants.DEFAULT_SESSION_TIMEOUT.ToString(), temp, (uint)temp.Capacity, FIniFileName);
             // A bad value falls back to 15. The unit is seconds, according to the key's comment.
             try
             {
@@ -693,7 +693,7 @@ namespace NsipsFileLoader
             }
             catch
             {
-                return 15;
+                return Constants.DEFAULT_SESSION_TIMEOUT;
             }
         }
         private String GetSessionHostKeyFingerprint()
@@ -701,7 +701,7 @@ namespace NsipsFileLoader
             StringBuilder temp = new StringBuilder(1024);
             // The default fingerprint is used when the key is missing, and the session compares it
             // against the server's key.
-            GetPrivateProfileString(Section_NsipsLoader, Key_ScpHostKey, "ssh-rsa 2048 f8:96:59:cd:3d:3b:54:65:c4:40:5c:56:f3:cd:34:b7", temp, (uint)temp.Capacity, FIniFileName);
+            GetPrivateProfileString(Section_NsipsLoader, Key_ScpHostKey, Constants.DEFAULT_SESSION_HOST_KEY_FINGERPRINT, temp, (uint)temp.Capacity, FIniFileName);
             return temp.ToString();
         }
         void SetSessionHostKeyFingerprint(string value_string)
