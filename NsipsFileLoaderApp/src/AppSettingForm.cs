@@ -156,7 +156,7 @@ namespace NsipsFileLoaderApp
             // The browser starts from the saved setting, not from text typed in the box but not
             // yet applied.
             folderBrowserDialog.SelectedPath = NsipsFileLoader.LoaderOptions.GetInstance().NsipsFilePath;
-            folderBrowserDialog.Description = "手動転送するNSIPSファイルが存在するフォルダを選択します。";
+            folderBrowserDialog.Description = Messages.NSIPSFBDlgDescripsion;
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
                 textBoxNSipsFilePath.Text = folderBrowserDialog.SelectedPath;
@@ -166,7 +166,7 @@ namespace NsipsFileLoaderApp
         private void buttonNSipsFilePathAuto_Click(object sender, EventArgs e)
         {
             folderBrowserDialog.SelectedPath = NsipsFileLoader.LoaderOptions.GetInstance().NsipsFilePathAuto;
-            folderBrowserDialog.Description = "自動転送の対象となるNSIPSファイルが存在するフォルダを選択します。";
+            folderBrowserDialog.Description = Messages.NSIPSAutoFBDlgDescripsion;
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
                 textBoxNSipsFilePathAuto.Text = folderBrowserDialog.SelectedPath;
@@ -177,7 +177,7 @@ namespace NsipsFileLoaderApp
         {
             // LogFile is treated as a folder here, and the chosen folder is what gets saved.
             folderBrowserDialog.SelectedPath =NsipsFileLoader.LoaderOptions.GetInstance().LogFile;
-            folderBrowserDialog.Description = "ログ出力先フォルダを選択します。";
+            folderBrowserDialog.Description = Messages.LogFBdlgDescription;
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
                 textBoxLogFilePath.Text = folderBrowserDialog.SelectedPath;

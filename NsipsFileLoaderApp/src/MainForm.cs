@@ -288,7 +288,7 @@ namespace NsipsFileLoaderApp
             if (this.FNsipsFileLoader != null)
             {
                 e.Cancel = this.FNsipsFileLoader.IsUploading;
-                labelResult.Text = "転送中は終了できません。";
+                labelResult.Text = Messages.CannotCloseApp;
             }
         }
     }
