@@ -174,9 +174,7 @@ namespace NsipsFileLoaderApp
         /// </summary>
         private void FileLoader_FilePutFinish(object sender, NsipsFileLoader.LoaderEventArgs e)
         {
-            ListViewItem item = null;
-
-            item = this.listViewUploadFileList.Items[e.FileName];
+            ListViewItem item = this.listViewUploadFileList.Items[e.FileName];
             if (item == null)
             {
                 return;
@@ -236,7 +234,7 @@ namespace NsipsFileLoaderApp
             //
             for (int i = 0; i < file_list.Length; i++)
             {
-                ListViewItem item; item = new ListViewItem();
+                ListViewItem item = new ListViewItem();
                 item.Name = file_list[i];
                 item.Text = item.Name;
 
