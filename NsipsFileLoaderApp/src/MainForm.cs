@@ -201,7 +201,7 @@ namespace NsipsFileLoaderApp
         {
             string path = "";
 
-            switch (this.ExecuteMode)
+            switch (mode)
             {
                 case ExecuteMode.Auto:
                     path = NsipsFileLoader.LoaderOptions.GetInstance().NsipsFilePathAuto;
