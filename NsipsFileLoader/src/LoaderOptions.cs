@@ -604,8 +604,8 @@ namespace NsipsFileLoader
         private String GetRsaPublicKeyFile()
         {
             StringBuilder temp = new StringBuilder(1024);
-            // The default is a bare file name, so it is resolved relative to the process's current
-            // directory.
+            // The default is a bare file name, which NsipsEncryptedFile.Create looks for beside the
+            // dll.
             GetPrivateProfileString(Section_NsipsLoader, Key_RsaPublicKey, Constants.DEFAULT_PUBLIC_KEY, temp, (uint)temp.Capacity, FIniFileName);
             return temp.ToString();
         }
