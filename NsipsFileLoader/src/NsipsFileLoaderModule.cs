@@ -272,7 +272,7 @@ namespace NsipsFileLoader
             this.FCancelFlag = true;
         }
 
-        private string CreateRemoteDirectory()
+        private string CreateRemoteDirectoryName()
         {
             List<byte> list = new List<byte>();
             NetworkInterface[] nis = NetworkInterface.GetAllNetworkInterfaces();
@@ -438,7 +438,7 @@ namespace NsipsFileLoader
                 return FResult;
             }
 
-            string remoteDirectory = CreateRemoteDirectory();
+            string remoteDirectory = CreateRemoteDirectoryName();
             string remoteDirectoryPath = LoaderOptions.GetInstance().HostDirectoryBase;
             string localBaseDirectory = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             localBaseDirectory = string.Format("{0}\\Sony Corporation\\TEMP", localBaseDirectory);
