@@ -613,7 +613,7 @@ namespace NsipsFileLoader
                     else
                     {
                         ((BackgroundWorker)sender).ReportProgress((i + 1) * 100 / file_list.Length,
-                                                                                        new BackgroundWorkerUserState(LoaderEventStatusID.FilePutFinish, evntArgs));
+                                                                  new BackgroundWorkerUserState(LoaderEventStatusID.FilePutFinish, evntArgs));
                     }
                     FResult.Details.Add(evntArgs);
                     logger.Write(evntArgs);
