@@ -78,9 +78,7 @@ namespace NsipsFileLoader
         /// <returns>IniFile取得パス</returns>
         protected string GetIniFilePath()
         {
-            string EXEPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
-
-            return System.IO.Path.GetDirectoryName(EXEPath);
+            return LoaderTools.GetDllFilePath();
         }
     }
 }
